@@ -1,0 +1,8 @@
+public enum GameType
+{
+    none,
+    seconds30,
+    Survival,
+    Hardcore,
+    Shadows,
+}
