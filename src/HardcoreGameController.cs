@@ -62,19 +62,19 @@ public class HardcoreGameController : BaseGameController
             scoreDisplay.text = playerScore.ToString();
         }
 
-        base.AnswerButtonClicked(isCorrect);
-        //После смеены вопроса. обновляем время
-        timeRemaining = timePerQuestion;
-
         if (!isCorrect)
         {
-            // Applied after the base call, so a wrong answer costs the same points that a right
-            // one gives.
+            // Applied before the base call, which ends the round after the last question, so a
+            // wrong last answer is counted too; a wrong answer costs the points a right one gives.
             playerScore -= currentRoundData.pointsAddedForCorrectAnswer;
 
 
             scoreDisplay.text = playerScore.ToString();
         }
+
+        base.AnswerButtonClicked(isCorrect);
+        //После смеены вопроса. обновляем время
+        timeRemaining = timePerQuestion;
 
 
     }
