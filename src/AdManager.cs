@@ -89,11 +89,11 @@ public class AdManager : MonoBehaviour
         ShowOptions options = new ShowOptions ();
         options.resultCallback = HandleShowResult;
 
-        Advertisement.Show("rewardedVideo", options);
         // The canvas is hidden and time frozen until HandleShowResult or the Google reward handler
         // calls OnAdShowComplete.
         gameCanvas.SetActive(false);
         Time.timeScale = 0;
+        Advertisement.Show("rewardedVideo", options);
     }
 
     void HandleShowResult (ShowResult result)

@@ -94,7 +94,7 @@ public class DataController : MonoBehaviour
             return;
         }
 
-        questions = CSVReader.SplitCsvGrid(quizInformationFile.text);
+        questions = CSVReader.SplitCsvGrid(quizInformationFile.text.TrimEnd('\r', '\n'));
 
         if (questions == null)
         {
@@ -102,7 +102,7 @@ public class DataController : MonoBehaviour
         }
         List<string> questionText = new List<string>();
         List<AnswerData[]> rightAnswer = new List<AnswerData[]>();
-        // Skips the last row, which is usually the empty line after the final newline. Columns:
+        // Skips the last row, the grid's spare one past the final line. Columns:
         // question, correct answer, then three wrong answers.
         for (int i = 0; i < questions.GetLength(1) - 1; i++)
         {

@@ -27,7 +27,7 @@ public class LanguageDependingObject : MonoBehaviour
 
     void ObjectAction()
     {
-        targetObject.SetActive(actionOnLangChanged == ActionType.hide);
+        if (actionOnLangChanged != ActionType.none) { targetObject.SetActive(actionOnLangChanged == ActionType.hide); }
         for (int i = 0; i < targetLanguages.Length; i++)
         {
             if (LanguageSwitcher.GetLang() == targetLanguages[i] && actionOnLangChanged == ActionType.hide)

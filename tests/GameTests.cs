@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GoogleMobileAds.Api;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Analytics;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
@@ -68,6 +69,7 @@ public class GameTests
             Assert.Contains(button + ": button", screen);
         Assert.Equal("Unofficial version 1.0", Text("Version"));
         Assert.Contains("Language: dropdown [English] | Русский | Deutsch | <color=#32323232>Français</color>", screen);
+        // The table's four rows end with a newline, which makes no question.
         Assert.Equal(4, UnityEngine.Object.FindObjectOfType<DataController>().GetCurrentRoundData(GameType.seconds30).questions.Length);
     }
 
@@ -202,6 +204,16 @@ public class GameTests
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("1", Text("TipCount"));
         Assert.Single(Answers(), a => a.GetComponent<Button>().interactable);
+
+        // A Unity ad that is not ready fails at once: the game goes on, with no hint.
+        Menu();
+        RewardBasedVideoAd.Instance.noFill = true;
+        Advertisement.ready = false;
+        Do("click Play30");
+        RewardBasedVideoAd.Instance.noFill = false;
+        Advertisement.ready = true;
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("2", Text("TipCount"));
     }
 
     [Fact]
