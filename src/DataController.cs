@@ -101,7 +101,7 @@ public class DataController : MonoBehaviour
             Debug.LogError("Cannot load game data! " + filePath);
         }
         List<string> questionText = new List<string>();
-        List<AnswerData[]> rightAnswer = new List<AnswerData[]>();
+        List<AnswerData[]> questionAnswers = new List<AnswerData[]>();
         // Skips the last row, the grid's spare one past the final line. Columns:
         // question, correct answer, then three wrong answers.
         for (int i = 0; i < questions.GetLength(1) - 1; i++)
@@ -127,7 +127,7 @@ public class DataController : MonoBehaviour
                 answerText = questions[4, i],
 
             };
-            rightAnswer.Add(new AnswerData[] { correct, bad1, bad2, bad3 });
+            questionAnswers.Add(new AnswerData[] { correct, bad1, bad2, bad3 });
         }
         roundDatas[0].questions = new QuestionData[questionText.Count];
         for (int j = 0; j < questionText.Count; j++)
@@ -137,7 +137,7 @@ public class DataController : MonoBehaviour
                 questionText = questionText[j]
             };
             roundDatas[0].questions[j] = questionData;
-            roundDatas[0].questions[j].answers = rightAnswer[j];
+            roundDatas[0].questions[j].answers = questionAnswers[j];
         }
     }
 
