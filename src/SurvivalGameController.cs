@@ -43,6 +43,6 @@ public class SurvivalGameController : BaseGameController
     private void UpdateRightAnswersDisplay()
     {
         // This mode has no timer, so the time display shows the score.
-        timeRemainingDisplay.text = Mathf.Round(playerScore).ToString();
+        timeRemainingDisplay.text = playerScore.ToString();
     }
 }
